@@ -28,20 +28,20 @@ public class Buttons : MonoBehaviour {
 		switch (gameObject.name) {
 
 		case "Play":
-			Application.LoadLevel ("game");
+			Application.LoadLevel ("game 3");
 			break;
 		case "repair":
 			road = GameObject.Find("road");
-			// Reads the score and writes the same value back before reloading "game".
-			score = road.GetComponent<roRoadCntl>().score;
-			road.GetComponent<roRoadCntl>().score = score;
-			Application.LoadLevel("game");
+			// Reads the score and writes the same value back before reloading "game 3".
+			score = road.GetComponent<NewRoadCntl>().score;
+			road.GetComponent<NewRoadCntl>().score = score;
+			Application.LoadLevel("game 3");
 			break;
 		case "back":
 			Application.LoadLevel ("main");
 			break;
 		case "restart":
-			Application.LoadLevel ("game");
+			Application.LoadLevel ("game 3");
 			break;
 		case "r":
 			car = GameObject.Find ("car");

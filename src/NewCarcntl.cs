@@ -148,7 +148,7 @@ public class NewCarcntl : MonoBehaviour {
 					goR = goL = luz = false;
 					ScriptForLuzR();
 				}else if (rTim.activeSelf == true && luz == false) { //едем в право и маяк выключен и таймер для поворота активен
-					time -= (float)(1-(float)lTim.GetComponent<TimerControl>().currentAmount/100);
+					time -= (float)(1-(float)rTim.GetComponent<TimerControl>().currentAmount/100);
 					rTim.GetComponent<TimerControl>().currentAmount = 100;
 					rTim.SetActive (false);
 					ScriptPovorotR();
@@ -162,7 +162,7 @@ public class NewCarcntl : MonoBehaviour {
 				}
 			}else if (left == true){// если мы нажали в лево
 				if (luz == true && rTim.activeSelf == true) { //едем в право и маяк включен и таймер для маяка активен
-					time -= (float)(1-(float)lTim.GetComponent<TimerControl>().currentAmount/100);
+					time -= (float)(1-(float)rTim.GetComponent<TimerControl>().currentAmount/100);
 					rTim.GetComponent<TimerControl>().currentAmount = 100;
 					rTim.SetActive (false);
 					goR = goL = luz = false;

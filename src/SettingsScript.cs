@@ -3,9 +3,12 @@ using UnityEngine.UI;
 
 public class SettingsScript : MonoBehaviour {
 	public Button home;
+	public Toggle mus, sound;
 	void Start () {
 		Button hom = home.GetComponent<Button> ();
 		hom.onClick.AddListener (Home);
+		mus.onValueChanged.AddListener (isOn => EditSettings ("mus", isOn));
+		sound.onValueChanged.AddListener (isOn => EditSettings ("sound", isOn));
 
 	}
 	void Home(){

@@ -30,12 +30,12 @@ public class Timer : MonoBehaviour {
 		else if (transform.position.x != defPos) {
 			// result receives the absolute x position, not x minus defPos, so the car must
 			// interpret it against the same defPos.
-			car.GetComponent<CarControl>().result = transform.position.x;
+			car.GetComponent<NewCarcntl>().result = transform.position.x;
 			transform.position = new Vector3(defPos, transform.position.y, transform.position.z);
 		}
 	}
 
 	void playerLose() {
-		car.GetComponent<CarControl>().lose = true;
+		car.GetComponent<NewCarcntl>().lose = true;
 	}
 }
