@@ -11,6 +11,6 @@ public class AndroidMessage {
 
 public class AndroidSocialGate {
 	public static void StartShareIntent(string caption, string message, Texture2D texture, string packageNamePattern) {
-		Console.WriteLine("share (" + texture.width + "x" + texture.height + " image): " + message);
+		Console.WriteLine("share: " + message + " (image " + texture.width + "x" + texture.height + ")");
 	}
 }
