@@ -88,11 +88,12 @@ namespace UnityEngine {
 		public static void Click(string name) {
 			Frame(() => {
 				var go = GameObject.Find(name);
+				var button = go?.GetComponent<Button>();
 				var toggle = go?.GetComponent<Toggle>();
 				if (go == null)
 					Console.WriteLine("no active object " + name);
-				else if (go.GetComponent<Button>() != null)
-					Guard(() => go.GetComponent<Button>().onClick.Invoke());
+				else if (button != null)
+					Guard(() => button.onClick.Invoke());
 				else if (toggle != null)
 					Guard(() => toggle.onValueChanged.Invoke(toggle.isOn = !toggle.isOn));
 				else
