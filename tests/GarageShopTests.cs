@@ -100,7 +100,7 @@ public class GarageShopTests : Play {
 		Shop();
 		Click("Car100 (2)");
 		Assert.Equal((20, 10), (Pref("gcoin"), Pref("five")));
-		Assert.Contains(Find("carList").GetComponent<CarList>().carsList, c => c._num == 11);
+		Assert.Contains(11, Owned());
 		Click("home");
 		Click("garage");
 		Click("shop");
@@ -119,7 +119,7 @@ public class GarageShopTests : Play {
 		Click("Car50 (1)");
 		Assert.Equal(49, Pref("gcoin"));
 		Assert.False(PlayerPrefs.HasKey("cars"));
-		Assert.Equal(5, Find("carList").GetComponent<CarList>().carsList.Count);
+		Assert.Equal(new[] { 0, 1, 2, 3, 4 }, Owned());
 		Assert.Contains("message: Error: Not enogh money", Said);
 	}
 

@@ -4,8 +4,6 @@ using UnityEngine.UI;
 using Xunit;
 
 public class MenuTests : Play {
-	static int[] Owned() => Find("carList").GetComponent<CarList>().carsList.Select(c => c._num).OrderBy(n => n).ToArray();
-
 	[Fact]
 	public void GreetingUsesTheSavedName() {
 		PlayerPrefs.SetString("name", "Ann");

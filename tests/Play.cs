@@ -38,6 +38,9 @@ public abstract class Play : IDisposable {
 
 	protected static string Text(string name) => Find(name).GetComponent<Text>().text;
 
+	// The numbers of the cars that the kept car list holds as owned, in order.
+	protected static int[] Owned() => Find("carList").GetComponent<CarList>().carsList.Select(c => c._num).OrderBy(n => n).ToArray();
+
 	protected static int Pref(string key) => PlayerPrefs.GetInt(key);
 
 	protected static void Click(string name) => Engine.Click(name);
