@@ -17,9 +17,9 @@ public class AudioScript : MonoBehaviour {
 			if (PlayerPrefs.GetString ("mus").Equals ("off")) {
 				GetComponent<AudioSource> ().clip = null;
 			} else {
-				gameObject.GetComponent<AudioSource> ().Play ();
 				gameObject.GetComponent<AudioSource> ().clip = musA;
 				gameObject.GetComponent<AudioSource> ().loop = true;
+				gameObject.GetComponent<AudioSource> ().Play ();
 			}
 		} else if (sound) {
 			// A missing "sound" key reads as empty, so sound stays on until it is explicitly set

@@ -41,9 +41,12 @@ public class StartScript : MonoBehaviour {
 			this.gameObject.transform.GetComponentInChildren<Text> ().text = "0";
 			i++;
 		}
+		else {
+			i++;
+		}
 
-		// i reaches 5 only after "0" is shown; then play starts and the countdown hides.
-		if (i <= 4) {
+		// i reaches 6 a second after "0" is shown; then play starts and the countdown hides.
+		if (i <= 5) {
 			Invoke ("StartGame", 1f);
 		} else {
 			car.SetActive (true);

@@ -70,6 +70,7 @@ public class MenuTests : Play {
 		Start();
 		var music = Find("Music");
 		Assert.Contains("sound: menu", Said);
+		Assert.DoesNotContain("stopped: menu", Said);
 		Click("garage");
 		Click("home");
 		Engine.Frame();

@@ -16,10 +16,10 @@ public class RaceTests : Play {
 		for (int i = 0; i < 3; i++) {
 			Engine.Wait(1f);
 			shown.Add(count.text);
-			if (i < 2)
-				Assert.Null(Find("car"));
+			Assert.Null(Find("car"));
 		}
 		Assert.Equal(new[] { "3", "2", "1", "0" }, shown);
+		Engine.Wait(1f);
 		Assert.Null(Find("countdown"));
 		Assert.All(new[] { "car", "RoadSpawn1", "time" }, name => Assert.NotNull(Find(name)));
 		Assert.False(Find("road").GetComponent<NewRoadCntl>().lose);
@@ -40,6 +40,7 @@ public class RaceTests : Play {
 			if (ArrowUp) {
 				var piece = Pieces().Last();
 				Assert.Equal(told[piece.name.Replace("(Clone)", "")], Shown.gameObject.name + " " + Arrow);
+				Assert.Equal(2, Engine.objects.Count(o => o.transform.parent == piece.transform));
 				var beside = Engine.objects.Where(o => (o.name == "tree(Clone)" || o.name == "bush(Clone)") && decorations.Add(o))
 					.Select(o => o.transform.position.x - piece.transform.position.x).ToList();
 				Assert.Equal(2, beside.Count);

@@ -116,15 +116,29 @@ namespace UnityEngine {
 	}
 
 	public class AudioSource : Component {
-		public AudioClip clip;
+		AudioClip playing;
 		public bool loop;
 
+		// Giving a source a clip while it plays stops it.
+		public AudioClip clip {
+			get { return _clip; }
+			set {
+				if (playing != null)
+					Console.WriteLine("stopped: " + playing.name);
+				playing = null;
+				_clip = value;
+			}
+		}
+		AudioClip _clip;
+
 		public void Play() {
+			playing = clip;
 			if (clip != null)
 				Console.WriteLine("sound: " + clip.name);
 		}
 
 		public void Pause() {
+			playing = null;
 			if (clip != null)
 				Console.WriteLine("paused: " + clip.name);
 		}
