@@ -116,29 +116,29 @@ namespace UnityEngine {
 	}
 
 	public class AudioSource : Component {
-		AudioClip playing;
+		bool playing;
 		public bool loop;
 
 		// Giving a source a clip while it plays stops it.
 		public AudioClip clip {
 			get { return _clip; }
 			set {
-				if (playing != null)
-					Console.WriteLine("stopped: " + playing.name);
-				playing = null;
+				if (playing)
+					Console.WriteLine("stopped: " + _clip.name);
+				playing = false;
 				_clip = value;
 			}
 		}
 		AudioClip _clip;
 
 		public void Play() {
-			playing = clip;
+			playing = clip != null;
 			if (clip != null)
 				Console.WriteLine("sound: " + clip.name);
 		}
 
 		public void Pause() {
-			playing = null;
+			playing = false;
 			if (clip != null)
 				Console.WriteLine("paused: " + clip.name);
 		}
