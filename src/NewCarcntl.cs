@@ -140,15 +140,15 @@ public class NewCarcntl : MonoBehaviour {
 			if (right == true){ //если мы нажали в право
 				if (luz == true && lTim.activeSelf == true) { //едем в право и маяк включен и таймер для маяка активен
 					// Takes 1 - currentAmount/100 seconds off the clock, e.g. currentAmount 40
-					// removes 0.6 s. The float cast keeps the fraction.
-					time -= (float)(1-(float)lTim.GetComponent<TimerControl>().currentAmount/100);
+					// removes 0.6 s.
+					time -= 1-lTim.GetComponent<TimerControl>().currentAmount/100;
 					// Set to 100 before hiding, so the timer is at 100 when it is next shown.
 					lTim.GetComponent<TimerControl>().currentAmount = 100;
 					lTim.SetActive (false);
 					goR = goL = luz = false;
 					ScriptForLuzR();
 				}else if (rTim.activeSelf == true && luz == false) { //едем в право и маяк выключен и таймер для поворота активен
-					time -= (float)(1-(float)rTim.GetComponent<TimerControl>().currentAmount/100);
+					time -= 1-rTim.GetComponent<TimerControl>().currentAmount/100;
 					rTim.GetComponent<TimerControl>().currentAmount = 100;
 					rTim.SetActive (false);
 					ScriptPovorotR();
@@ -162,13 +162,13 @@ public class NewCarcntl : MonoBehaviour {
 				}
 			}else if (left == true){// если мы нажали в лево
 				if (luz == true && rTim.activeSelf == true) { //едем в право и маяк включен и таймер для маяка активен
-					time -= (float)(1-(float)rTim.GetComponent<TimerControl>().currentAmount/100);
+					time -= 1-rTim.GetComponent<TimerControl>().currentAmount/100;
 					rTim.GetComponent<TimerControl>().currentAmount = 100;
 					rTim.SetActive (false);
 					goR = goL = luz = false;
 					ScriptForLuzL();
 				}else if (lTim.activeSelf == true && luz == false) { //едем в право и маяк выключен и таймер для поворота активен
-					time -= (float)(1-(float)lTim.GetComponent<TimerControl>().currentAmount/100);
+					time -= 1-lTim.GetComponent<TimerControl>().currentAmount/100;
 					lTim.GetComponent<TimerControl>().currentAmount = 100;
 					lTim.SetActive (false);
 					ScriptPovorotL();
