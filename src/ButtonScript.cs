@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.SocialPlatforms.GameCenter;
 using SA.Common.Pattern;
-using System.Runtime.CompilerServices;
 
 
 public class ButtonScript : MonoBehaviour {

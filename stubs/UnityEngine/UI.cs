@@ -59,9 +59,3 @@ namespace UnityEngine.UI {
 		public readonly UnityEvent<bool> onValueChanged = new UnityEvent<bool>();
 	}
 }
-
-namespace UnityEngine.SocialPlatforms.GameCenter {
-	// ButtonScript names this namespace in a using and calls nothing in it.
-	public class GameCenterPlatform {
-	}
-}
