@@ -22,13 +22,13 @@ public class ButtonScript : MonoBehaviour {
 		Button newGarage = garage.GetComponent<Button> ();
 		Button newSetings = settings.GetComponent<Button> ();
 		Button newQp = qp.GetComponent<Button> ();
-		Button tp2 = tp.GetComponent<Button> ();
+		Button newTp = tp.GetComponent<Button> ();
 		Button newExit = exit.GetComponent<Button> ();
 
 		newGarage.onClick.AddListener (btnGarList);
 		newQp.onClick.AddListener (QpList);
 		newExit.onClick.AddListener (ExListener);
-		tp2.onClick.AddListener (TPList);
+		newTp.onClick.AddListener (TPList);
 		newSetings.onClick.AddListener (SettingsList);
 		newCup.onClick.AddListener (CupList);
 
