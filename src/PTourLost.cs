@@ -21,23 +21,23 @@ public class PTourLost : MonoBehaviour {
 		PlayerPrefs.SetInt ("gcoin",num);
 		numofCoins.text = PlayerPrefs.GetInt("gcoin").ToString();
 		currentScore.text = "YOUR SCORE " + curScore;
-		Button b = rep.GetComponent<Button> ();
-		Button c = home.GetComponent<Button> ();
-		Button d = like.GetComponent<Button> ();
-		c.onClick.AddListener (Home);
+		Button newRep = rep.GetComponent<Button> ();
+		Button newHome = home.GetComponent<Button> ();
+		Button newLike = like.GetComponent<Button> ();
+		newHome.onClick.AddListener (Home);
 		// Replay is wired only if the balance after that charge is still 5 or more. Otherwise the
 		// button does nothing.
 		if (PlayerPrefs.GetInt ("gcoin") >= 5) {
-			b.onClick.AddListener (ReplayTour);
+			newRep.onClick.AddListener (ReplayTour);
 		}
-		d.onClick.AddListener (Like);
+		newLike.onClick.AddListener (Like);
 
 		// The repair kit shows only with at least one "gear" and no repair used since the last
 		// home or replay.
 		if (PlayerPrefs.GetInt("gear") >= 1 && !GoldCoinCounter.Inst.usedRepair) {
 			repairkit.SetActive (true);
-			Button i = repairkit.GetComponent<Button> ();
-			i.onClick.AddListener (Repair);
+			Button newRepair = repairkit.GetComponent<Button> ();
+			newRepair.onClick.AddListener (Repair);
 		} else {
 			repairkit.SetActive (false);
 		}
