@@ -16,7 +16,6 @@ public class PanelLost : MonoBehaviour {
 	void Start () {
 		Button rest = restart.GetComponent<Button>();
 		Button hom = home.GetComponent<Button>();
-		Button con = contin.GetComponent<Button>();
 		Button l = like.GetComponent<Button>();
 		rest.onClick.AddListener (Restart);
 		hom.onClick.AddListener (Home);
