@@ -1,5 +1,5 @@
-// The example: plays the engine's part for the scripts in src/. It builds the levels of
-// shared/scenes.md, loads "main", runs frames of 1/60 s and reads typed commands, one a line, until
+// The example: plays the engine's part for the scripts in src/. It builds the game's levels,
+// loads "main", runs frames of 1/60 s and reads typed commands, one a line, until
 // quit, the end of its input, or the game quits. A file named as the first argument keeps the prefs.
 using System;
 using System.Linq;

@@ -1,6 +1,6 @@
-// The levels of shared/scenes.md, built in code as the engine builds them from scene files: each
+// The game's five levels, built in code as the engine builds them from scene files: each
 // level's objects, tags, components and inspector values. Sprites, clips and the banner are blank
-// placeholders with a name. Besides the objects the file marks inactive, the race's timers and lost
+// placeholders with a name. Besides the objects the scenes keep inactive, the race's timers and lost
 // panels are built inactive: the car hides them in its Start, which runs only after the countdown,
 // and until then a timer would drain and a tournament panel would take its gold.
 using System.Collections.Generic;
